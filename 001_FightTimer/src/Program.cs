@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace FightTimer
+{
+	internal static class Program
+	{
+		/// <summary>
+		/// Windows Forms needs a single-threaded apartment for its COM-based parts, such as dialogs
+		/// and the clipboard.
+		/// </summary>
+		[STAThread]
+		private static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+			Application.Run(new MainForm());
+		}
+	}
+}
