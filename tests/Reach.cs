@@ -10,6 +10,13 @@ namespace Tests
 	/// </summary>
 	internal static class Reach
 	{
+		/// <summary>
+		/// The forms' timers tick every 100 ms, and a test's ticks keep that pace: Mono's
+		/// SoundPlayer plays on a pool thread, and sounds started closer together than the
+		/// program ever starts them can crash the player.
+		/// </summary>
+		private const int TickInterval = 100;
+
 		private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
 		public static T Get<T>(object owner, string name)
@@ -33,6 +40,7 @@ namespace Tests
 		{
 			Set(owner, "wait_time", DateTime.Now.Ticks - 1);
 			Call(owner, tick, null, EventArgs.Empty);
+			System.Threading.Thread.Sleep(TickInterval);
 		}
 
 		/// <summary>Leaves the given seconds in the current period, then ticks once.</summary>
@@ -40,6 +48,7 @@ namespace Tests
 		{
 			Set(owner, "wait_time", DateTime.Now.Ticks + seconds * 10000000L);
 			Call(owner, tick, null, EventArgs.Empty);
+			System.Threading.Thread.Sleep(TickInterval);
 		}
 
 		/// <summary>Pumps the UI thread's messages until the condition holds or the time runs out.</summary>

@@ -543,9 +543,9 @@ namespace FightTimer
 					else
 					{
 						start_time = DateTime.Now.Ticks;
-						// This reads profile[round] before round++, so it picks the wait entry of
-						// the round that just finished.
-						wait_time = start_time + (profile[round].wait_time * 600000000);
+						// round is still the 1-based number of the round that just finished, so
+						// profile[round - 1] holds the wait that follows it.
+						wait_time = start_time + (profile[round - 1].wait_time * 600000000);
 						ts = TIMER_STATUS.BETWEEN_ROUNDS;
 						round++;
  						ten_second_warning = false;
@@ -804,7 +804,7 @@ namespace FightTimer
 				string [] cf = Directory.GetFiles(Application.StartupPath, "*" + PROFILE_EXT);
 				for(int index = 0; index < cf.Length; index++)
 				{
-					int pi = cf[index].LastIndexOf("\\");
+					int pi = cf[index].LastIndexOf(Path.DirectorySeparatorChar);
 					string fn = cf[index].Substring(pi + 1);
 					int ri = fn.LastIndexOf(PROFILE_EXT);
 					// The directory and extension are stripped. For example,
