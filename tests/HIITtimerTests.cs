@@ -1,3 +1,4 @@
+using System.Media;
 using System.Windows.Forms;
 using HIITtimer;
 using Xunit;
@@ -7,6 +8,92 @@ namespace Tests
 {
 	public class HIITtimerTests
 	{
+		private const long Minute = 600000000;
+
+		private static void SetParameters(MainForm form, decimal delay, decimal warmup, decimal cycles, decimal low, decimal high, decimal cool)
+		{
+			Button face = Get<Button>(form, "FaceButton");
+			face.PerformClick();
+			ParameterControl parameters = (ParameterControl)Get<Panel>(form, "ControlPanel").Controls[1];
+			Get<NumericUpDown>(parameters, "StartDelayNumericUpDown").Value = delay;
+			Get<NumericUpDown>(parameters, "WarmupNumericUpDown").Value = warmup;
+			Get<NumericUpDown>(parameters, "CyclesNumericUpDown").Value = cycles;
+			Get<NumericUpDown>(parameters, "LowNumericUpDown").Value = low;
+			Get<NumericUpDown>(parameters, "HighNumericUpDown").Value = high;
+			Get<NumericUpDown>(parameters, "CoolDownNumericUpDown").Value = cool;
+			face.PerformClick();
+		}
+
+		private static TimerControl Timer(MainForm form)
+		{
+			return (TimerControl)Get<Panel>(form, "ControlPanel").Controls[0];
+		}
+
+		/// <summary>Ends the current interval and tells what the next one shows, and how long it runs.</summary>
+		private static void Next(TimerControl timer, string phase, decimal minutes)
+		{
+			Expire(timer, "Manual_Timer_Tick");
+			Assert.Equal(phase, Get<TextBox>(timer, "CycleTextBox").Text);
+			Assert.Equal("bell.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
+			Assert.Equal((long)(minutes * Minute), Get<long>(timer, "wait_time") - Get<long>(timer, "start_time"));
+		}
+
+		[Fact]
+		public void SessionRunsThroughEachPhaseInOrderToItsEnd()
+		{
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				SetParameters(form, 0.25m, 0.5m, 2, 1, 0.75m, 1.5m);
+				TimerControl timer = Timer(form);
+				Button start = Get<Button>(timer, "SSButton");
+
+				start.PerformClick();
+				Assert.Equal("STOP", start.Text);
+				Assert.Equal(Minute / 4, Get<long>(timer, "wait_time") - Get<long>(timer, "start_time"));
+				Next(timer, "Warmup", 0.5m);
+				Next(timer, "Low 1", 1);
+				TickWithSecondsLeft(timer, "Manual_Timer_Tick", 10);
+				Assert.Equal("clap.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
+				Next(timer, "High 1", 0.75m);
+				Next(timer, "Low 2", 1);
+				Next(timer, "High 2", 0.75m);
+				Next(timer, "Cool down", 1.5m);
+				TickWithSecondsLeft(timer, "Manual_Timer_Tick", 10);
+				Assert.Equal("bell.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
+
+				Expire(timer, "Manual_Timer_Tick");
+				Assert.Equal("", Get<TextBox>(timer, "CycleTextBox").Text);
+				Assert.Equal("bell.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
+				Assert.Equal("00", Get<TextBox>(timer, "MinTextBox").Text);
+				Assert.Equal("00", Get<TextBox>(timer, "SecTextBox").Text);
+				Assert.Equal("START", start.Text);
+				Assert.False(Get<System.Windows.Forms.Timer>(timer, "ManualTimer").Enabled);
+			}
+		}
+
+		[Fact]
+		public void StopEndsTheSessionMidway()
+		{
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				SetParameters(form, 0.25m, 0.5m, 2, 1, 0.75m, 1.5m);
+				TimerControl timer = Timer(form);
+				Button start = Get<Button>(timer, "SSButton");
+				start.PerformClick();
+				Next(timer, "Warmup", 0.5m);
+				Next(timer, "Low 1", 1);
+
+				start.PerformClick();
+				Assert.Equal("START", start.Text);
+				Assert.Equal("", Get<TextBox>(timer, "CycleTextBox").Text);
+				Assert.Equal("00", Get<TextBox>(timer, "MinTextBox").Text);
+				Assert.Equal("00", Get<TextBox>(timer, "SecTextBox").Text);
+				Assert.False(Get<System.Windows.Forms.Timer>(timer, "ManualTimer").Enabled);
+			}
+		}
+
 		[Fact]
 		public void ParameterScreenValuesReachTheStaticsWhenTheTimerComesBack()
 		{
