@@ -24,7 +24,7 @@ namespace RowCoach2
 			int end;
 			for(int i = 0; i < file.Length; i++)
 			{
-				start = file[i].LastIndexOf("\\");
+				start = file[i].LastIndexOf(Path.DirectorySeparatorChar);
 				name = file[i].Substring(start + 1);
 				end = name.LastIndexOf(PROFILE_EXT);
 
@@ -101,7 +101,7 @@ namespace RowCoach2
 		{
 			// Rebuilds the full path from the displayed name by adding back the folder and
 			// extension.
-			Global.ProfileFileName = Application.StartupPath + "\\" + this.ProfileComboBox.Text + PROFILE_EXT;
+			Global.ProfileFileName = Application.StartupPath + Path.DirectorySeparatorChar + this.ProfileComboBox.Text + PROFILE_EXT;
 		}
 
 		private readonly string PROFILE_EXT = ".profile";
