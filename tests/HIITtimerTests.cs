@@ -13,8 +13,11 @@ namespace Tests
 		private static void SetParameters(MainForm form, decimal delay, decimal warmup, decimal cycles, decimal low, decimal high, decimal cool)
 		{
 			Button face = Get<Button>(form, "FaceButton");
+			Panel panel = Get<Panel>(form, "ControlPanel");
 			face.PerformClick();
-			ParameterControl parameters = (ParameterControl)Get<Panel>(form, "ControlPanel").Controls[1];
+			Assert.Equal("Timer", face.Text);
+			ParameterControl parameters = (ParameterControl)panel.Controls[1];
+			Assert.True(parameters.Visible);
 			Get<NumericUpDown>(parameters, "StartDelayNumericUpDown").Value = delay;
 			Get<NumericUpDown>(parameters, "WarmupNumericUpDown").Value = warmup;
 			Get<NumericUpDown>(parameters, "CyclesNumericUpDown").Value = cycles;
@@ -22,6 +25,8 @@ namespace Tests
 			Get<NumericUpDown>(parameters, "HighNumericUpDown").Value = high;
 			Get<NumericUpDown>(parameters, "CoolDownNumericUpDown").Value = cool;
 			face.PerformClick();
+			Assert.Equal("Parameters", face.Text);
+			Assert.True(panel.Controls[0].Visible);
 		}
 
 		private static TimerControl Timer(MainForm form)
@@ -100,23 +105,7 @@ namespace Tests
 			using (MainForm form = new MainForm())
 			{
 				form.Show();
-				Button face = Get<Button>(form, "FaceButton");
-				Panel panel = Get<Panel>(form, "ControlPanel");
-
-				face.PerformClick();
-				Assert.Equal("Timer", face.Text);
-				ParameterControl parameters = (ParameterControl)panel.Controls[1];
-				Assert.True(parameters.Visible);
-				Get<NumericUpDown>(parameters, "StartDelayNumericUpDown").Value = 0.25m;
-				Get<NumericUpDown>(parameters, "WarmupNumericUpDown").Value = 2.5m;
-				Get<NumericUpDown>(parameters, "CyclesNumericUpDown").Value = 3;
-				Get<NumericUpDown>(parameters, "LowNumericUpDown").Value = 1.5m;
-				Get<NumericUpDown>(parameters, "HighNumericUpDown").Value = 0.75m;
-				Get<NumericUpDown>(parameters, "CoolDownNumericUpDown").Value = 4;
-
-				face.PerformClick();
-				Assert.Equal("Parameters", face.Text);
-				Assert.True(panel.Controls[0].Visible);
+				SetParameters(form, 0.25m, 2.5m, 3, 1.5m, 0.75m, 4);
 				Assert.Equal(0.25m, MainForm.start_delay);
 				Assert.Equal(2.5m, MainForm.warmup_time);
 				Assert.Equal(3m, MainForm.no_cycles);
