@@ -17,27 +17,14 @@ namespace Tests
 			return Get<TextBox>(form, box).Text;
 		}
 
-		private static string Sound(MainForm form)
-		{
-			return Get<SoundPlayer>(form, "player").SoundLocation;
-		}
-
-		private static long Period(MainForm form)
-		{
-			return Get<long>(form, "wait_time") - Get<long>(form, "start_time");
-		}
-
 		/// <summary>
 		/// The list is read from the program's folder and the chosen file from the current one,
 		/// which are the same folder when the program starts as the README says; a test host's
 		/// folder is not, so the profile goes into both.
 		/// </summary>
-		private static string[] WriteProfile(string name, string xml)
+		private static TestFiles WriteProfile(string name, string xml)
 		{
-			string[] paths = { Path.Combine(Application.StartupPath, name + ".profile"), name + ".profile" };
-			foreach (string path in paths)
-				File.WriteAllText(path, xml);
-			return paths;
+			return new TestFiles(xml, Path.Combine(Application.StartupPath, name + ".profile"), name + ".profile");
 		}
 
 		private static void ChooseProfile(MainForm form, string name)
@@ -48,6 +35,16 @@ namespace Tests
 			ComboBox list = Get<ComboBox>(form, "ProfileComboBox");
 			Assert.Contains(name, list.Items.Cast<string>());
 			list.SelectedItem = name;
+		}
+
+		/// <summary>The display as a manual session's end or STOP leaves it: round 0, 00:00 and START.</summary>
+		private static void AssertBackAtStart(MainForm form, Button start)
+		{
+			Assert.Equal("START", start.Text);
+			Assert.Equal("0", Text(form, "RoundTextBox"));
+			Assert.Equal("00", Text(form, "MinTextBox"));
+			Assert.Equal("00", Text(form, "SecTextBox"));
+			Assert.False(Get<Timer>(form, "ManualTimer").Enabled);
 		}
 
 		[Fact]
@@ -89,91 +86,71 @@ namespace Tests
 				Assert.Equal("2", Text(form, "RoundTextBox"));
 
 				Expire(form, "Manual_Timer_Tick");
-				Assert.Equal("0", Text(form, "RoundTextBox"));
-				Assert.Equal("00", Text(form, "MinTextBox"));
-				Assert.Equal("00", Text(form, "SecTextBox"));
-				Assert.Equal("START", start.Text);
-				Assert.False(Get<Timer>(form, "ManualTimer").Enabled);
+				AssertBackAtStart(form, start);
 			}
 		}
 
 		[Fact]
 		public void ProfileSessionRunsEachRoundWithItsOwnInWaitAndWarning()
 		{
-			string[] files = WriteProfile("FightTimerTwoRounds",
+			using (WriteProfile("FightTimerTwoRounds",
 				"<Profile><Round><In>3</In><Wait>2</Wait><WarnMsg>secondsout.wav</WarnMsg><WarnOffset>30</WarnOffset></Round>"
-				+ "<Round><In>4</In><Wait>1</Wait></Round></Profile>");
-			try
+				+ "<Round><In>4</In><Wait>1</Wait></Round></Profile>"))
+			using (MainForm form = new MainForm())
 			{
-				using (MainForm form = new MainForm())
-				{
-					form.Show();
-					ChooseProfile(form, "FightTimerTwoRounds");
-					Button start = Get<Button>(form, "SSButton");
+				form.Show();
+				ChooseProfile(form, "FightTimerTwoRounds");
+				Button start = Get<Button>(form, "SSButton");
 
-					start.PerformClick();
-					Assert.Equal("STOP", start.Text);
-					Assert.True(Get<Timer>(form, "ProfileTimer").Enabled);
+				start.PerformClick();
+				Assert.Equal("STOP", start.Text);
+				Assert.True(Get<Timer>(form, "ProfileTimer").Enabled);
 
-					Expire(form, "ProfileTimer_Tick");
-					Assert.Equal(3 * Minute, Period(form));
-					TickWithSecondsLeft(form, "ProfileTimer_Tick", 25);
-					Assert.Equal("secondsout.wav", Sound(form));
-					Get<SoundPlayer>(form, "player").SoundLocation = "boxing_bell.wav";
-					TickWithSecondsLeft(form, "ProfileTimer_Tick", 20);
-					Assert.Equal("boxing_bell.wav", Sound(form));
+				Expire(form, "ProfileTimer_Tick");
+				Assert.Equal(3 * Minute, Period(form));
+				TickWithSecondsLeft(form, "ProfileTimer_Tick", 25);
+				Assert.Equal("secondsout.wav", Sound(form));
+				Get<SoundPlayer>(form, "player").SoundLocation = "boxing_bell.wav";
+				TickWithSecondsLeft(form, "ProfileTimer_Tick", 20);
+				Assert.Equal("boxing_bell.wav", Sound(form));
 
-					// The rest after round 1 is round 1's Wait.
-					Expire(form, "ProfileTimer_Tick");
-					Assert.Equal("2", Text(form, "RoundTextBox"));
-					Assert.Equal(2 * Minute, Period(form));
+				// The rest after round 1 is round 1's Wait.
+				Expire(form, "ProfileTimer_Tick");
+				Assert.Equal("2", Text(form, "RoundTextBox"));
+				Assert.Equal(2 * Minute, Period(form));
 
-					// Round 2 has no WarnOffset, so nothing but the clock changes 25 s before its end.
-					Expire(form, "ProfileTimer_Tick");
-					Assert.Equal(4 * Minute, Period(form));
-					TickWithSecondsLeft(form, "ProfileTimer_Tick", 25);
-					Assert.Equal("boxing_bell.wav", Sound(form));
+				// Round 2 has no WarnOffset, so nothing but the clock changes 25 s before its end.
+				Expire(form, "ProfileTimer_Tick");
+				Assert.Equal(4 * Minute, Period(form));
+				TickWithSecondsLeft(form, "ProfileTimer_Tick", 25);
+				Assert.Equal("boxing_bell.wav", Sound(form));
 
-					Expire(form, "ProfileTimer_Tick");
-					Assert.Equal("0", Text(form, "RoundTextBox"));
-					Assert.Equal("START", start.Text);
-					Assert.False(Get<Timer>(form, "ProfileTimer").Enabled);
-				}
-			}
-			finally
-			{
-				foreach (string file in files)
-					File.Delete(file);
+				Expire(form, "ProfileTimer_Tick");
+				Assert.Equal("0", Text(form, "RoundTextBox"));
+				Assert.Equal("START", start.Text);
+				Assert.False(Get<Timer>(form, "ProfileTimer").Enabled);
 			}
 		}
 
 		[Fact]
 		public void ProfileWithoutRoundsOrNoProfileChosenDoesNotStart()
 		{
-			string[] files = WriteProfile("FightTimerNoRounds", "<Profile></Profile>");
-			try
+			using (WriteProfile("FightTimerNoRounds", "<Profile></Profile>"))
+			using (MainForm form = new MainForm())
 			{
-				using (MainForm form = new MainForm())
-				{
-					form.Show();
-					ChooseProfile(form, "FightTimerNoRounds");
-					Button start = Get<Button>(form, "SSButton");
+				form.Show();
+				ChooseProfile(form, "FightTimerNoRounds");
+				Button start = Get<Button>(form, "SSButton");
 
-					start.PerformClick();
-					Assert.Equal("START", start.Text);
+				start.PerformClick();
+				Assert.Equal("START", start.Text);
 
-					ComboBox list = Get<ComboBox>(form, "ProfileComboBox");
-					list.SelectedIndex = -1;
-					list.Text = "";
-					start.PerformClick();
-					Assert.Equal("START", start.Text);
-					Assert.False(Get<Timer>(form, "ProfileTimer").Enabled);
-				}
-			}
-			finally
-			{
-				foreach (string file in files)
-					File.Delete(file);
+				ComboBox list = Get<ComboBox>(form, "ProfileComboBox");
+				list.SelectedIndex = -1;
+				list.Text = "";
+				start.PerformClick();
+				Assert.Equal("START", start.Text);
+				Assert.False(Get<Timer>(form, "ProfileTimer").Enabled);
 			}
 		}
 
@@ -189,11 +166,7 @@ namespace Tests
 				TickWithSecondsLeft(form, "Manual_Timer_Tick", 30);
 
 				start.PerformClick();
-				Assert.Equal("START", start.Text);
-				Assert.Equal("0", Text(form, "RoundTextBox"));
-				Assert.Equal("00", Text(form, "MinTextBox"));
-				Assert.Equal("00", Text(form, "SecTextBox"));
-				Assert.False(Get<Timer>(form, "ManualTimer").Enabled);
+				AssertBackAtStart(form, start);
 			}
 		}
 

@@ -1,4 +1,3 @@
-using System.Media;
 using System.Windows.Forms;
 using HIITtimer;
 using Xunit;
@@ -39,8 +38,18 @@ namespace Tests
 		{
 			Expire(timer, "Manual_Timer_Tick");
 			Assert.Equal(phase, Get<TextBox>(timer, "CycleTextBox").Text);
-			Assert.Equal("bell.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
-			Assert.Equal((long)(minutes * Minute), Get<long>(timer, "wait_time") - Get<long>(timer, "start_time"));
+			Assert.Equal("bell.wav", Sound(timer));
+			Assert.Equal((long)(minutes * Minute), Period(timer));
+		}
+
+		/// <summary>The display as a session's end or STOP leaves it: empty, 00:00 and START.</summary>
+		private static void AssertBackAtStart(TimerControl timer, Button start)
+		{
+			Assert.Equal("START", start.Text);
+			Assert.Equal("", Get<TextBox>(timer, "CycleTextBox").Text);
+			Assert.Equal("00", Get<TextBox>(timer, "MinTextBox").Text);
+			Assert.Equal("00", Get<TextBox>(timer, "SecTextBox").Text);
+			Assert.False(Get<System.Windows.Forms.Timer>(timer, "ManualTimer").Enabled);
 		}
 
 		[Fact]
@@ -55,25 +64,21 @@ namespace Tests
 
 				start.PerformClick();
 				Assert.Equal("STOP", start.Text);
-				Assert.Equal(Minute / 4, Get<long>(timer, "wait_time") - Get<long>(timer, "start_time"));
+				Assert.Equal(Minute / 4, Period(timer));
 				Next(timer, "Warmup", 0.5m);
 				Next(timer, "Low 1", 1);
 				TickWithSecondsLeft(timer, "Manual_Timer_Tick", 10);
-				Assert.Equal("clap.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
+				Assert.Equal("clap.wav", Sound(timer));
 				Next(timer, "High 1", 0.75m);
 				Next(timer, "Low 2", 1);
 				Next(timer, "High 2", 0.75m);
 				Next(timer, "Cool down", 1.5m);
 				TickWithSecondsLeft(timer, "Manual_Timer_Tick", 10);
-				Assert.Equal("bell.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
+				Assert.Equal("bell.wav", Sound(timer));
 
 				Expire(timer, "Manual_Timer_Tick");
-				Assert.Equal("", Get<TextBox>(timer, "CycleTextBox").Text);
-				Assert.Equal("bell.wav", Get<SoundPlayer>(timer, "player").SoundLocation);
-				Assert.Equal("00", Get<TextBox>(timer, "MinTextBox").Text);
-				Assert.Equal("00", Get<TextBox>(timer, "SecTextBox").Text);
-				Assert.Equal("START", start.Text);
-				Assert.False(Get<System.Windows.Forms.Timer>(timer, "ManualTimer").Enabled);
+				Assert.Equal("bell.wav", Sound(timer));
+				AssertBackAtStart(timer, start);
 			}
 		}
 
@@ -91,11 +96,7 @@ namespace Tests
 				Next(timer, "Low 1", 1);
 
 				start.PerformClick();
-				Assert.Equal("START", start.Text);
-				Assert.Equal("", Get<TextBox>(timer, "CycleTextBox").Text);
-				Assert.Equal("00", Get<TextBox>(timer, "MinTextBox").Text);
-				Assert.Equal("00", Get<TextBox>(timer, "SecTextBox").Text);
-				Assert.False(Get<System.Windows.Forms.Timer>(timer, "ManualTimer").Enabled);
+				AssertBackAtStart(timer, start);
 			}
 		}
 

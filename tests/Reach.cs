@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Media;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -26,8 +28,7 @@ namespace Tests
 
 		public static void Set(object owner, string name, object value)
 		{
-			FieldInfo field = owner.GetType().GetField(name, All);
-			field.SetValue(owner, field.FieldType.IsEnum ? Enum.ToObject(field.FieldType, value) : value);
+			owner.GetType().GetField(name, All).SetValue(owner, value);
 		}
 
 		public static object Call(object owner, string name, params object[] args)
@@ -38,17 +39,32 @@ namespace Tests
 		/// <summary>Ends the current period at once and lets the Tick handler see it.</summary>
 		public static void Expire(object owner, string tick)
 		{
-			Set(owner, "wait_time", DateTime.Now.Ticks - 1);
-			Call(owner, tick, null, EventArgs.Empty);
-			System.Threading.Thread.Sleep(TickInterval);
+			TickAt(owner, tick, DateTime.Now.Ticks - 1);
 		}
 
 		/// <summary>Leaves the given seconds in the current period, then ticks once.</summary>
 		public static void TickWithSecondsLeft(object owner, string tick, int seconds)
 		{
-			Set(owner, "wait_time", DateTime.Now.Ticks + seconds * 10000000L);
+			TickAt(owner, tick, DateTime.Now.Ticks + seconds * 10000000L);
+		}
+
+		private static void TickAt(object owner, string tick, long wait_time)
+		{
+			Set(owner, "wait_time", wait_time);
 			Call(owner, tick, null, EventArgs.Empty);
 			System.Threading.Thread.Sleep(TickInterval);
+		}
+
+		/// <summary>The length of the current period, in DateTime ticks.</summary>
+		public static long Period(object owner)
+		{
+			return Get<long>(owner, "wait_time") - Get<long>(owner, "start_time");
+		}
+
+		/// <summary>The sound that the owner's player played last.</summary>
+		public static string Sound(object owner)
+		{
+			return Get<SoundPlayer>(owner, "player").SoundLocation;
 		}
 
 		/// <summary>Pumps the UI thread's messages until the condition holds or the time runs out.</summary>
@@ -63,6 +79,25 @@ namespace Tests
 				System.Threading.Thread.Sleep(10);
 			}
 			return true;
+		}
+	}
+
+	/// <summary>Files that a test writes, deleted when the test is done.</summary>
+	internal sealed class TestFiles : IDisposable
+	{
+		private readonly string[] paths;
+
+		public TestFiles(string content, params string[] paths)
+		{
+			this.paths = paths;
+			foreach (string path in paths)
+				File.WriteAllText(path, content);
+		}
+
+		public void Dispose()
+		{
+			foreach (string path in this.paths)
+				File.Delete(path);
 		}
 	}
 }

@@ -13,11 +13,9 @@ namespace Tests
 	public class RowCoach2Tests
 	{
 		/// <summary>The program lists the profiles of its own folder as its screens are built.</summary>
-		private static string WriteProfile(string name, string lines)
+		private static string ProfilePath(string name)
 		{
-			string path = Path.Combine(Application.StartupPath, name + ".profile");
-			File.WriteAllText(path, lines);
-			return path;
+			return Path.Combine(Application.StartupPath, name + ".profile");
 		}
 
 		/// <summary>
@@ -47,89 +45,68 @@ namespace Tests
 		[Fact]
 		public void ChoosingAProfileSetsItsFileAndEnablesStart()
 		{
-			string path = WriteProfile("RowCoachChoice", "1,20\n");
-			try
+			Global.ProfileFileName = "";
+			using (new TestFiles("1,20\n", ProfilePath("RowCoachChoice")))
+			using (MainForm form = new MainForm())
 			{
-				Global.ProfileFileName = "";
-				using (MainForm form = new MainForm())
-				{
-					form.Show();
-					Button start = Get<Button>(form, "SSButton");
-					Assert.False(start.Enabled);
+				form.Show();
+				Button start = Get<Button>(form, "SSButton");
+				Assert.False(start.Enabled);
 
-					Choose(form, "RowCoachChoice");
-					Assert.Equal(path, Global.ProfileFileName);
-					Assert.True(start.Enabled);
-				}
-			}
-			finally
-			{
-				File.Delete(path);
+				Choose(form, "RowCoachChoice");
+				Assert.Equal(ProfilePath("RowCoachChoice"), Global.ProfileFileName);
+				Assert.True(start.Enabled);
 			}
 		}
 
 		[Fact]
 		public void CoachedRowShowsEachRateAnimatesAndEnds()
 		{
-			string path = WriteProfile("RowCoachShort", "0,60\n0,50\n");
-			try
+			using (new TestFiles("0,60\n0,50\n", ProfilePath("RowCoachShort")))
+			using (MainForm form = new MainForm())
 			{
-				using (MainForm form = new MainForm())
-				{
-					form.Show();
-					Choose(form, "RowCoachShort");
-					CoachControl coach = Coach(form);
-					TextBox rate = Get<TextBox>(coach, "RateTextBox");
-					PictureBox rower = Get<PictureBox>(coach, "RowPictureBox");
-					List<string> rates = new List<string>();
-					HashSet<Image> frames = new HashSet<Image>();
-					rate.TextChanged += (sender, e) => rates.Add(rate.Text);
-					Button start = Get<Button>(form, "SSButton");
+				form.Show();
+				Choose(form, "RowCoachShort");
+				CoachControl coach = Coach(form);
+				TextBox rate = Get<TextBox>(coach, "RateTextBox");
+				PictureBox rower = Get<PictureBox>(coach, "RowPictureBox");
+				List<string> rates = new List<string>();
+				HashSet<Image> frames = new HashSet<Image>();
+				rate.TextChanged += (sender, e) => rates.Add(rate.Text);
+				Button start = Get<Button>(form, "SSButton");
 
-					start.PerformClick();
-					Assert.Equal("STOP", start.Text);
-					Assert.True(PumpUntil(() => { frames.Add(rower.Image); return start.Text == "START"; }, 20000));
+				start.PerformClick();
+				Assert.Equal("STOP", start.Text);
+				Assert.True(PumpUntil(() => { frames.Add(rower.Image); return start.Text == "START"; }, 20000));
 
-					Assert.Equal(new[] { "60", "50", "0" }, rates);
-					Assert.True(frames.Count > 1);
-					Assert.Equal("00", Get<TextBox>(coach, "MinTextBox").Text);
-					Assert.Equal("00", Get<TextBox>(coach, "SecTextBox").Text);
-					Assert.True(Get<Thread>(coach, "coach_thread").Join(5000));
-				}
-			}
-			finally
-			{
-				File.Delete(path);
+				Assert.Equal(new[] { "60", "50", "0" }, rates);
+				Assert.True(frames.Count > 1);
+				Assert.Equal("00", Get<TextBox>(coach, "MinTextBox").Text);
+				Assert.Equal("00", Get<TextBox>(coach, "SecTextBox").Text);
+				Assert.True(Get<Thread>(coach, "coach_thread").Join(5000));
 			}
 		}
 
 		[Fact]
 		public void StopEndsTheRow()
 		{
-			string path = WriteProfile("RowCoachLong", "1,60\n");
-			try
+			using (new TestFiles("1,60\n", ProfilePath("RowCoachLong")))
+			using (MainForm form = new MainForm())
 			{
-				using (MainForm form = new MainForm())
-				{
-					form.Show();
-					Choose(form, "RowCoachLong");
-					CoachControl coach = Coach(form);
-					System.Windows.Forms.Timer clock = Get<System.Windows.Forms.Timer>(coach, "Timer");
-					Button start = Get<Button>(form, "SSButton");
-					start.PerformClick();
-					Assert.True(PumpUntil(() => clock.Enabled, 10000));
+				form.Show();
+				Choose(form, "RowCoachLong");
+				CoachControl coach = Coach(form);
+				System.Windows.Forms.Timer clock = Get<System.Windows.Forms.Timer>(coach, "Timer");
+				Button start = Get<Button>(form, "SSButton");
+				start.PerformClick();
+				Assert.True(PumpUntil(() => clock.Enabled, 10000));
 
-					start.PerformClick();
-					Assert.Equal("START", start.Text);
-					Assert.Equal("0", Get<TextBox>(coach, "RateTextBox").Text);
-					Assert.True(PumpUntil(() => !clock.Enabled, 5000));
-					Assert.Equal("00", Get<TextBox>(coach, "MinTextBox").Text);
-					Assert.True(Get<Thread>(coach, "coach_thread").Join(5000));
-				}
-			}
-			finally
-			{
-				File.Delete(path);
+				start.PerformClick();
+				Assert.Equal("START", start.Text);
+				Assert.Equal("0", Get<TextBox>(coach, "RateTextBox").Text);
+				Assert.True(PumpUntil(() => !clock.Enabled, 5000));
+				Assert.Equal("00", Get<TextBox>(coach, "MinTextBox").Text);
+				Assert.True(Get<Thread>(coach, "coach_thread").Join(5000));
 			}
 		}
 
@@ -140,19 +117,12 @@ namespace Tests
 		public void ProfileCheckAcceptsOnlyWholeMinutesRateLines(string lines, bool valid)
 		{
 			string path = Path.GetTempFileName();
-			File.WriteAllText(path, lines);
-			try
+			using (new TestFiles(lines, path))
+			using (MainForm form = new MainForm())
 			{
-				using (MainForm form = new MainForm())
-				{
-					CoachControl coach = Coach(form);
-					Set(coach, "profile_file", new StreamReader(path));
-					Assert.Equal(valid, (bool)Call(coach, "CheckProfile"));
-				}
-			}
-			finally
-			{
-				File.Delete(path);
+				CoachControl coach = Coach(form);
+				Set(coach, "profile_file", new StreamReader(path));
+				Assert.Equal(valid, (bool)Call(coach, "CheckProfile"));
 			}
 		}
 	}
