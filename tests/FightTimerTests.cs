@@ -18,13 +18,12 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// The list is read from the program's folder and the chosen file from the current one,
-		/// which are the same folder when the program starts as the README says; a test host's
-		/// folder is not, so the profile goes into both.
+		/// The list and the chosen file are read from the program's folder, which is not the test's
+		/// current folder.
 		/// </summary>
 		private static TestFiles WriteProfile(string name, string xml)
 		{
-			return new TestFiles(xml, Path.Combine(Application.StartupPath, name + ".profile"), name + ".profile");
+			return new TestFiles(xml, Path.Combine(Application.StartupPath, name + ".profile"));
 		}
 
 		private static void ChooseProfile(MainForm form, string name)

@@ -675,9 +675,8 @@ namespace FightTimer
 			XmlDocument xr = new XmlDocument();
 			// With no resolver, external DTDs and entities in the profile are not fetched.
 			xr.XmlResolver = null;
-			// The path is relative to the current directory, while the list is built from
-			// Application.StartupPath.
-			xr.Load(ProfileComboBox.Text + PROFILE_EXT);
+			// The file is read from Application.StartupPath, the folder the list is built from.
+			xr.Load(Path.Combine(Application.StartupPath, ProfileComboBox.Text + PROFILE_EXT));
 
 			XmlNodeList xrd = xr.GetElementsByTagName("Round");
 			XmlNode xn;
