@@ -83,6 +83,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void StartRightAfterLaunchRunsTheParameterScreenDefaults()
+		{
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				TimerControl timer = Timer(form);
+				Get<Button>(timer, "SSButton").PerformClick();
+				Assert.Equal(Minute / 4, Period(timer));
+				Next(timer, "Warmup", 5);
+			}
+		}
+
+		[Fact]
 		public void StopEndsTheSessionMidway()
 		{
 			using (MainForm form = new MainForm())

@@ -393,6 +393,7 @@ namespace FightTimer
 		private void MainForm_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			Help.ShowHelp(this, "fighttimer.chm");
+			e.Cancel = true;
 		}
 
 		/// <summary>

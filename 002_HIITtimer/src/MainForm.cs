@@ -16,8 +16,8 @@ namespace HIITtimer
 		System.Windows.Forms.Button FaceButton;
         /// <summary>
         /// Durations are in minutes and are shared with TimerControl through these statics. They
-        /// keep their default of zero until the user first returns from the parameter screen, so a
-        /// start before that runs every phase at zero length.
+        /// take the parameter screen's values when the form is built, and again each time the user
+        /// returns from that screen.
         /// </summary>
         public static decimal start_delay;
         public static decimal warmup_time;
@@ -39,6 +39,16 @@ namespace HIITtimer
             ControlPanel.Controls.Add(new ParameterControl());
             ControlPanel.Controls[1].Dock = DockStyle.Fill;
             ControlPanel.Controls[1].Visible = false;
+
+            // The screen's starting values are installed now, so a START before the first visit
+            // runs them.
+            ParameterControl.parameters pm = ((ParameterControl)ControlPanel.Controls[1]).GetParameterValues();
+            warmup_time = pm.warmup_time;
+            start_delay = pm.start_delay;
+            cool_down_time = pm.cool_down_time;
+            no_cycles = pm.no_cycles;
+            low_time = pm.low_time;
+            high_time = pm.high_time;
 			ResumeLayout();
 		}
 
@@ -59,6 +69,7 @@ namespace HIITtimer
         private void MainForm_HelpButtonClicked(object sender, System.ComponentModel.CancelEventArgs e)
         {
             Help.ShowHelp(this,"hiittimer.chm");
+            e.Cancel = true;
         }
         private void FaceButton_Click(object sender, EventArgs e)
 		{

@@ -136,6 +136,7 @@ namespace RowCoach2
 		private void MainForm_HelpButtonClicked(object sender, CancelEventArgs e)
 		{
 			Help.ShowHelp(this, "rowcoach.chm");
+			e.Cancel = true;
 		}
 
 		private void FaceButton_Click(object sender, EventArgs e)
