@@ -42,6 +42,12 @@ namespace Tests
 			return (CoachControl)Get<Panel>(form, "ControlPanel").Controls[0];
 		}
 
+		/// <summary>The worker shows its last frame through the UI thread, which pumps while it waits.</summary>
+		private static bool WorkerEnds(CoachControl coach)
+		{
+			return PumpUntil(() => !Get<Thread>(coach, "coach_thread").IsAlive, 5000);
+		}
+
 		[Fact]
 		public void ChoosingAProfileSetsItsFileAndEnablesStart()
 		{
@@ -60,11 +66,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CoachedRowShowsEachRateAnimatesAndEnds()
+		public void CoachedRowShowsEachRateAnimatesAndEndsEachTime()
 		{
 			using (new TestFiles("0,60\n0,50\n", ProfilePath("RowCoachShort")))
 			using (MainForm form = new MainForm())
 			{
+				// Then a frame shown from the worker thread itself throws, as under a debugger.
+				Control.CheckForIllegalCrossThreadCalls = true;
 				form.Show();
 				Choose(form, "RowCoachShort");
 				CoachControl coach = Coach(form);
@@ -83,7 +91,12 @@ namespace Tests
 				Assert.True(frames.Count > 1);
 				Assert.Equal("00", Get<TextBox>(coach, "MinTextBox").Text);
 				Assert.Equal("00", Get<TextBox>(coach, "SecTextBox").Text);
-				Assert.True(Get<Thread>(coach, "coach_thread").Join(5000));
+
+				// START at once, while the worker still ends its stroke, rows the profile again.
+				start.PerformClick();
+				Assert.True(PumpUntil(() => start.Text == "START", 20000));
+				Assert.Equal(new[] { "60", "50", "0", "60", "50", "0" }, rates);
+				Assert.True(WorkerEnds(coach));
 			}
 		}
 
@@ -106,13 +119,14 @@ namespace Tests
 				Assert.Equal("0", Get<TextBox>(coach, "RateTextBox").Text);
 				Assert.True(PumpUntil(() => !clock.Enabled, 5000));
 				Assert.Equal("00", Get<TextBox>(coach, "MinTextBox").Text);
-				Assert.True(Get<Thread>(coach, "coach_thread").Join(5000));
+				Assert.True(WorkerEnds(coach));
 			}
 		}
 
 		[Theory]
 		[InlineData("5,18\n10,22\n", true)]
 		[InlineData("5,18\nfast,22\n", false)]
+		[InlineData("5,18\n10,0\n", false)]
 		[InlineData("", false)]
 		public void ProfileCheckAcceptsOnlyWholeMinutesRateLines(string lines, bool valid)
 		{

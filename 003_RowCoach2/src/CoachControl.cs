@@ -230,7 +230,8 @@ namespace RowCoach2
 						int begin_time = Environment.TickCount;
 						for (int i = 0; i < 10; i++)
 						{
-							this.RowPictureBox.Image = this.image[i];
+							// The PictureBox belongs to the UI thread, so each frame is shown through Invoke.
+							this.Invoke(new MethodInvoker(() => this.RowPictureBox.Image = this.image[i]));
 							// Ten frames make one stroke, so a cycle should last 10 * stroke_delay
 							// = 60000 / rate ms. At rate 20 that is 300 ms per frame and 3000 ms
 							// per stroke.
@@ -254,18 +255,22 @@ namespace RowCoach2
 
 				this.profile_entry_duration = 0;
 				this.profile_file.Close();
-				this.RowPictureBox.Image = this.image[0];
+				this.Invoke(new MethodInvoker(() => this.RowPictureBox.Image = this.image[0]));
 				this.load_delay = 0;
 			}
 			catch (Exception)
 			{
+				// An abort or a failure ends the session too: the reader is closed, and a running
+				// Timer resets the display on its next tick.
+				this.rowing = false;
+				this.profile_file.Close();
 			}
 		}
 
 		/// <summary>
 		/// Reads one "minutes,rate" line. It returns false at end of file, on an empty line, or on
-		/// a line without a comma. The rate must be non-zero because it divides 6000, and int.Parse
-		/// throws on non-numeric text.
+		/// a line without a comma. CheckProfile has made sure the rate is above 0, as it divides
+		/// 6000, and int.Parse throws on non-numeric text.
 		/// </summary>
 		private bool ReadProfileLine()
 		{
@@ -340,8 +345,8 @@ namespace RowCoach2
 		}
 
 		/// <summary>
-		/// Valid only if every line up to end of file parses and there is at least one line. The
-		/// reader is always closed, so the caller must reopen the file.
+		/// Valid only if every line up to end of file parses with a rate above 0 and there is at
+		/// least one line. The reader is always closed, so the caller must reopen the file.
 		/// </summary>
 		private bool CheckProfile()
 		{
@@ -360,9 +365,13 @@ namespace RowCoach2
 					{
 						if ((comma = line.IndexOf(",")) != -1)
 						{
-							rate = int.Parse(line.Substring(0, comma));
-							duration = int.Parse(line.Substring(comma + 1));
-							count++;
+							duration = int.Parse(line.Substring(0, comma));
+							rate = int.Parse(line.Substring(comma + 1));
+							// The rate divides 6000, so it must be above 0.
+							if (rate > 0)
+								count++;
+							else
+								error = true;
 						}
 						else error = true;
 					}
@@ -389,6 +398,14 @@ namespace RowCoach2
 			if (start)
 			{
 				profile_file_name = Global.ProfileFileName;
+
+				// A worker still ending the last session is stopped first: its end would close the
+				// reader and clear the entry length that this session sets.
+				if (this.coach_thread != null && this.coach_thread.IsAlive)
+				{
+					this.coach_thread.Abort();
+					this.coach_thread.Join();
+				}
 
 				if (profile_file_name.Length > 0)
 				{
