@@ -754,7 +754,7 @@ namespace FightTimer
 					start_time = DateTime.Now.Ticks;
 					// Every session opens with a 30-second rest: 300,000,000 ticks. round is
 					// already 1 so that the first period change starts round 1.
-					wait_time = start_time + (long)300000000;	// 30 seconds after opening..
+					wait_time = start_time + 300000000;	// 30 seconds after opening..
 					ten_second_warning = false;
 					tmr.Enabled = true;
 				}
