@@ -56,9 +56,7 @@ namespace HIITtimer
         {
             // Focus goes to the timer so its START button gets keyboard input once the form is on
             // screen.
-            System.Windows.Forms.Control ctrl = ControlPanel.Controls[0];
-
-            ctrl.Focus();
+            ControlPanel.Controls[0].Focus();
         }
 
         /// <summary>
@@ -104,9 +102,7 @@ namespace HIITtimer
                 ControlPanel.Controls[0].Visible = true;
                 ControlPanel.Controls[1].Visible = false;
                 FaceButton.Text = "Parameters";
-                System.Windows.Forms.Control ctrl = ControlPanel.Controls[0];
-                 
-                ctrl.Focus();
+                ControlPanel.Controls[0].Focus();
 			}
 		}
 		#region	Windows code
