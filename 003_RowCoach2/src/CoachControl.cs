@@ -165,7 +165,7 @@ namespace RowCoach2
             // 
             // Timer
             // 
-            Timer.Tick += new EventHandler(TimerThread);
+            Timer.Tick += new EventHandler(Timer_Tick);
             // 
             // CoachControl
             // 
@@ -192,7 +192,7 @@ namespace RowCoach2
 
 		private void CoachThread()
 		{
-			int l = 0;
+			int delay = 0;
 			try
 			{
 				Thread.CurrentThread.Priority = System.Threading.ThreadPriority.Highest;
@@ -218,13 +218,13 @@ namespace RowCoach2
 				{		// the meat of the program
 					if(this.rowing)
 					{
-						// l starts at 0, so the row sound plays on the first stroke and then only
+						// delay starts at 0, so the row sound plays on the first stroke and then only
 						// when stroke_delay changes. Two entries in a row with the same rate give
 						// no cue.
-						if (l != this.stroke_delay)
+						if (delay != this.stroke_delay)
 						{
 							this.row_player.Play();
-							l = this.stroke_delay;
+							delay = this.stroke_delay;
 						}
 
 						int begin_time = Environment.TickCount;
@@ -235,17 +235,17 @@ namespace RowCoach2
 							// Ten frames make one stroke, so a cycle should last 10 * stroke_delay
 							// = 60000 / rate ms. At rate 20 that is 300 ms per frame and 3000 ms
 							// per stroke.
-							Thread.Sleep(l - this.load_delay);
+							Thread.Sleep(delay - this.load_delay);
 						}
 
 						int end_time = Environment.TickCount;
 						int cycle_time = end_time - begin_time;
 
 						// Outside a ±1% band, load_delay moves by 1 ms per cycle to absorb sleep
-						// overshoot. With l = 300 the band is 2970 to 3030 ms.
-						if (cycle_time < (int)(l * 9.9) || cycle_time > (int)(l * 10.1))
+						// overshoot. With delay = 300 the band is 2970 to 3030 ms.
+						if (cycle_time < (int)(delay * 9.9) || cycle_time > (int)(delay * 10.1))
 						{
-							if (cycle_time < l * 10)
+							if (cycle_time < delay * 10)
 								this.load_delay--;
 							else
 								this.load_delay++;
@@ -297,7 +297,7 @@ namespace RowCoach2
 			return success;
 		}
 
-		private void TimerThread(object sender, EventArgs e)
+		private void Timer_Tick(object sender, EventArgs e)
 		{
 			int minutes;
 			int seconds;
