@@ -42,15 +42,27 @@ namespace HIITtimer
 
             // The screen's starting values are installed now, so a START before the first visit
             // runs them.
-            ParameterControl.parameters pm = ((ParameterControl)ControlPanel.Controls[1]).GetParameterValues();
+            InstallParameters();
+			ResumeLayout();
+		}
+
+        /// <summary>
+        /// Copies the parameter screen's values into the statics.
+        /// </summary>
+        private void InstallParameters()
+        {
+            ParameterControl.parameters pm;
+            // Values are copied into the statics only when the form is built and when leaving the
+            // parameter screen. Edits take effect on the next START, because TimerControl reads
+            // the statics only at interval changes.
+            pm = ((ParameterControl)ControlPanel.Controls[1]).GetParameterValues();
             warmup_time = pm.warmup_time;
             start_delay = pm.start_delay;
             cool_down_time = pm.cool_down_time;
             no_cycles = pm.no_cycles;
             low_time = pm.low_time;
             high_time = pm.high_time;
-			ResumeLayout();
-		}
+        }
 
         private void MainForm_Shown(object sender, EventArgs e)
         {
@@ -84,17 +96,7 @@ namespace HIITtimer
                 //
                 //  Grab new parameters and install them
                 //
-                ParameterControl.parameters pm;
-                // Values are copied into the statics only when leaving the parameter screen. Edits
-                // take effect on the next START, because TimerControl reads the statics only at
-                // interval changes.
-                pm = ((ParameterControl)ControlPanel.Controls[1]).GetParameterValues();
-                warmup_time = pm.warmup_time;
-                start_delay = pm.start_delay;
-                cool_down_time = pm.cool_down_time;
-                no_cycles = pm.no_cycles;
-                low_time = pm.low_time;
-                high_time = pm.high_time;      
+                InstallParameters();
                 
                 //
                 //  Bring up the timer and bind the FaceButton
